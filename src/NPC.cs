@@ -183,7 +183,7 @@ namespace Telrovio.PokeTactics
 			route_wait = steps;
 		}
 
-		public virtual void Update(XNA.GameTime gt)
+		public virtual void Update(Microsoft.Xna.Framework.GameTime gt)
 		{
 			// The keyboard state read here is not used below.
 			KeyboardState ks = Keyboard.GetState();
@@ -264,7 +264,7 @@ if(route!="")
 							break;
 					}
 					// firststep marks the start time for both the step animation and the wait.
-					firststep = (float)gt.TotalRealTime.TotalMilliseconds;
+					firststep = (float)gt.TotalGameTime.TotalMilliseconds;
 					// The index wraps around, so the route loops forever. For example, with "N2s"
 					// the index runs 0,1,2,0 and so on.
 					route_step = (route_step + 1)%route.Length;
@@ -275,7 +275,7 @@ if(route!="")
 				{
 					// The value counts whole frames of `speed` ms since the move started. With
 					// speed 100 and 250 ms elapsed it is 2, which shows frame Step3 (2+1).
-					int temp = (int)(gt.TotalRealTime.TotalMilliseconds - firststep)/speed;
+					int temp = (int)(gt.TotalGameTime.TotalMilliseconds - firststep)/speed;
 					// After three frames the step is over. A ramp under the NPC then pushes it one
 					// more tile in the ramp direction.
 					if(temp>=3)
@@ -289,7 +289,7 @@ if(route!="")
 							step = NPCAnim.Step2;
 							// Setting the start time back by one frame makes the forced ramp step
 							// begin at Step2 instead of Step1.
-							firststep = (float)gt.TotalRealTime.TotalMilliseconds - speed;
+							firststep = (float)gt.TotalGameTime.TotalMilliseconds - speed;
 							switch(rampcheck)
 							{
 								case TileType.RampN:
@@ -326,7 +326,7 @@ if(route!="")
 				break;
 				case State.Wait:
 					// A wait lasts route_wait times speed milliseconds, counted from firststep.
-					if( (gt.TotalRealTime.TotalMilliseconds - firststep) / speed >= route_wait)
+					if( (gt.TotalGameTime.TotalMilliseconds - firststep) / speed >= route_wait)
 						state = State.None;
 					break;
 			}

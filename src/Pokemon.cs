@@ -38,8 +38,8 @@ namespace Telrovio.PokeTactics
         {
             EV = new Dictionary<Stats, int>();
             IV = new Dictionary<Stats, int>();
-            // This loop relies on the Stats values from HP to SpeDef being contiguous.
-            for(Stats s = Stats.HP; s<=Stats.SpeDef; ++s)
+            // This loop relies on the Stats values from HP to Spd being contiguous.
+            for(Stats s = Stats.HP; s<=Stats.Spd; ++s)
             {
                 EV.Add(s,0);
                 // If Utils.Rnd has an exclusive upper bound, IV values fall in 0..31.
