@@ -43,7 +43,8 @@ namespace Telrovio.PokeTactics
 		public void AddToMap(Location Map,int X,int Y)
 		{
 			map = Map;
-			x = X;y = Y;
+			// The target starts on the start tile, so the player stands still until told to walk.
+			x = tar_x = X;y = tar_y = Y;
 		}
 		
 		///<summary>Перемещает игрока в заданную точку.</summary>
@@ -105,7 +106,7 @@ namespace Telrovio.PokeTactics
 		///<param name="gt">Игровое время.</param>
 		public override void Update(GameTime gt)
 		{	
-			current = (float)gt.TotalRealTime.TotalMilliseconds;
+			current = (float)gt.TotalGameTime.TotalMilliseconds;
 			
 			
 			#region movement
@@ -129,7 +130,7 @@ namespace Telrovio.PokeTactics
 				{
 					// This overrides the start time that Step left unset, so the base Move timing
 					// starts from now.
-					firststep = (float)gt.TotalRealTime.TotalMilliseconds;
+					firststep = (float)gt.TotalGameTime.TotalMilliseconds;
 				}
 			}
 			#endregion
