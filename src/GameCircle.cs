@@ -97,7 +97,7 @@ namespace Telrovio.PokeTactics {
 		/// <summary>
 		/// The map tile under a screen pixel, undoing the offsets that Location.Draw applies.
 		/// </summary>
-		internal Point ScreenToTile(int x, int y) {
+		Point ScreenToTile(int x, int y) {
 			int ds = Opt.Game.TileSize;
 			int t_x = Opt.ScreenWidth / 2 - player.X * ds - 100;
 			int t_y = Opt.ScreenHeight / 2 - player.Y * ds - 20;
