@@ -53,11 +53,11 @@ namespace Telrovio.PokeTactics.Tests {
 
 		[Fact]
 		public void LoopStartsAgainAndOnceStaysOnTheLastFrame() {
-			Texture2DFrames(AnimationType.Loop, new Color(0x1e, 0x60, 0xc8));
-			Texture2DFrames(AnimationType.Once, new Color(0x4a, 0x8e, 0xf0));
+			AssertWaterColourAfter1200ms(AnimationType.Loop, new Color(0x1e, 0x60, 0xc8));
+			AssertWaterColourAfter1200ms(AnimationType.Once, new Color(0x4a, 0x8e, 0xf0));
 		}
 
-		static void Texture2DFrames(AnimationType type, Color after) {
+		static void AssertWaterColourAfter1200ms(AnimationType type, Color after) {
 			List<Rectangle> frames = new List<Rectangle> { new Rectangle(64, 0, 32, 32), new Rectangle(96, 0, 32, 32) };
 			AnimatedBackground water = new AnimatedBackground(new FrameAnimation(DB.Textures["main/tiles"], frames, type, 2));
 			water.Update(new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(1200)));
