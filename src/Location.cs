@@ -215,6 +215,10 @@ namespace Telrovio.PokeTactics
 							if(q>=SizeY)
 								break;
 						}
+						// Rows that the file leaves out are filled with holder tiles too.
+						for(;q<SizeY;q++)
+							for(w=0;w<SizeX;w++)
+								map[w][q]=new LocationTile(DB.Tiles["holder"],TileType.Blocked);
 						break;
 					case "objects":
 						foreach(XmlNode o in p.ChildNodes)

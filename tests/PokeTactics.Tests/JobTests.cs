@@ -38,6 +38,10 @@ namespace Telrovio.PokeTactics.Tests {
 			Run(500, location.Update);
 			Assert.Equal(new Point(8, 6), new Point(Circle.player.X, Circle.player.Y));
 			Assert.Equal(TileType.Blocked, location.GetAval(8, 6, null));
+
+			System.IO.File.WriteAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "short.xml"), "<?xml version=\"1.0\"?><map><tiles><r><t t=\"0\">grass</t></r></tiles></map>");
+			Location short_map = new Location(new LocationDesc(Xml("<map id='1' fname='short.xml' sizex='2' sizey='2' />"), System.IO.Path.GetTempPath()));
+			Assert.Equal(TileType.Blocked, short_map.GetAval(0, 1, null));
 		}
 
 		[Fact]
