@@ -48,6 +48,11 @@ namespace Telrovio.PokeTactics
             this.level = level;
             this.base_id = id;
             this.pokeinfo = DB.Pokes[base_id];
+            stat = new Dictionary<Stats, int>();
+            // A stat grows with the level from twice the base stat, the IV and a quarter of the EV;
+            // HP then gets level + 10 on top, the others 5.
+            foreach(Stats s in EV.Keys)
+                stat.Add(s, (2*pokeinfo.BaseStat[s] + IV[s] + EV[s]/4)*level/100 + (s==Stats.HP ? level+10 : 5));
 
         }
     }

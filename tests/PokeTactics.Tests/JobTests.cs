@@ -157,8 +157,12 @@ namespace Telrovio.PokeTactics.Tests {
 		}
 
 		[Fact]
-		public void PokemonHoldsItsInfo() {
-			Assert.Same(DB.Pokes[2], new Pokemon(2, 5).PokeInfo);
+		public void PokemonHoldsItsInfoAndStats() {
+			Pokemon pokemon = new Pokemon(2, 5);
+			Assert.Same(DB.Pokes[2], pokemon.PokeInfo);
+			// Base HP 40 and Spd 66 at level 5, with an IV from 0 to 31.
+			Assert.InRange(pokemon.Stat[Stats.HP], 19, 20);
+			Assert.InRange(pokemon.Stat[Stats.Spd], 11, 13);
 		}
 	}
 }
