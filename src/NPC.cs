@@ -4,7 +4,6 @@ using DB=Telrovio.PokeTactics.DataBase.DB;
 
 using XNA=Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 
 namespace Telrovio.PokeTactics
 {
@@ -185,8 +184,6 @@ namespace Telrovio.PokeTactics
 
 		public virtual void Update(Microsoft.Xna.Framework.GameTime gt)
 		{
-			// The keyboard state read here is not used below.
-			KeyboardState ks = Keyboard.GetState();
 			switch(state)
 			{
 				case State.None:
