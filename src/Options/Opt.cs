@@ -26,7 +26,7 @@ namespace Telrovio.PokeTactics.Options {
 						foreach (XmlNode n2 in n.ChildNodes)
 							switch (n2.Name.ToLower()) {
 							  case "showmapaval":
-								Telrovio.PokeTactics.Options.Opt.Debug.ShowMapAval = bool.Parse(n2.InnerText);
+								Debug.ShowMapAval = bool.Parse(n2.InnerText);
 								break;
 						  }
 					 break;
