@@ -101,12 +101,12 @@ namespace Telrovio.PokeTactics {
 			int ds = Opt.Game.TileSize;
 			int t_x = Opt.ScreenWidth / 2 - player.X * ds - 100;
 			int t_y = Opt.ScreenHeight / 2 - player.Y * ds - 20;
-			int temp = ds - (int)(ds * player.CurrentStep / 100f);
+			int step_left = ds - (int)(ds * player.CurrentStep / 100f);
 			switch (player.Dir) {
-				case NPCDir.East: t_x += temp; break;
-				case NPCDir.West: t_x -= temp; break;
-				case NPCDir.South: t_y += temp; break;
-				case NPCDir.North: t_y -= temp; break;
+				case NPCDir.East: t_x += step_left; break;
+				case NPCDir.West: t_x -= step_left; break;
+				case NPCDir.South: t_y += step_left; break;
+				case NPCDir.North: t_y -= step_left; break;
 			}
 			return new Point((int)Math.Floor((x - t_x) / (float)ds), (int)Math.Floor((y - t_y) / (float)ds));
 		}

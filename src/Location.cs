@@ -263,13 +263,13 @@ namespace Telrovio.PokeTactics
 			int t_y = Opt.ScreenHeight/2 - player.Y * Opt.Game.TileSize - 20;
 			// This gives the pixels of the step still to go. At CurrentStep 100 it is 0, and at 0
 			// it is a full tile, which holds the camera back at the previous tile.
-			int temp = (Opt.Game.TileSize - (int)(Opt.Game.TileSize*player.CurrentStep/100f));
+			int step_left = (Opt.Game.TileSize - (int)(Opt.Game.TileSize*player.CurrentStep/100f));
 			switch(player.Dir)
 			{
-				case NPCDir.East: t_x += temp; break;
-				case NPCDir.West: t_x -= temp; break;
-				case NPCDir.South: t_y += temp; break;
-				case NPCDir.North: t_y -= temp; break;
+				case NPCDir.East: t_x += step_left; break;
+				case NPCDir.West: t_x -= step_left; break;
+				case NPCDir.South: t_y += step_left; break;
+				case NPCDir.North: t_y -= step_left; break;
 			}
 			int i,j;
 			for(i = 0;i<SizeX;i++)

@@ -145,17 +145,17 @@ namespace Telrovio.PokeTactics
 			}
 			// GetAval reports a tile held by another NPC as Blocked, so characters never step onto
 			// each other.
-			TileType temp = map.GetAval(x+t_x,y+t_y,this);
+			TileType target = map.GetAval(x+t_x,y+t_y,this);
 			// The NPC turns to face the target direction even when the step fails.
 			dir = direct;
 			// A ramp can only be entered from its high side; walking up against the ramp direction
 			// counts as blocked.
-			if(temp == TileType.Blocked
-			|| temp== TileType.Water
-			|| (temp==TileType.RampN && direct==NPCDir.South)
-			|| (temp==TileType.RampE && direct==NPCDir.West)
-			|| (temp==TileType.RampW && direct==NPCDir.East)
-			|| (temp==TileType.RampS && direct==NPCDir.North) )
+			if(target == TileType.Blocked
+			|| target== TileType.Water
+			|| (target==TileType.RampN && direct==NPCDir.South)
+			|| (target==TileType.RampE && direct==NPCDir.West)
+			|| (target==TileType.RampW && direct==NPCDir.East)
+			|| (target==TileType.RampS && direct==NPCDir.North) )
 			{
 				Wait(1);
 				if((route!=null)&&(route.Length>0))
@@ -272,10 +272,10 @@ if(route!="")
 				{
 					// The value counts whole frames of `speed` ms since the move started. With
 					// speed 100 and 250 ms elapsed it is 2, which shows frame Step3 (2+1).
-					int temp = (int)(gt.TotalGameTime.TotalMilliseconds - firststep)/speed;
+					int frames = (int)(gt.TotalGameTime.TotalMilliseconds - firststep)/speed;
 					// After three frames the step is over. A ramp under the NPC then pushes it one
 					// more tile in the ramp direction.
-					if(temp>=3)
+					if(frames>=3)
 					{
 						TileType rampcheck = map.GetAval(x,y,this);
 						if(	rampcheck == TileType.RampN
@@ -317,7 +317,7 @@ if(route!="")
 					{
 						// This cast depends on NPCAnim placing Step1, Step2 and Step3 right after
 						// the value 0.
-						step=(NPCAnim)(temp+1);
+						step=(NPCAnim)(frames+1);
 					}
 				}
 				break;
