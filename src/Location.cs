@@ -24,8 +24,8 @@ namespace Telrovio.PokeTactics
 			///<summary>Свойство, возвращающее и позволяющий изменить кординаты предмета.</summary>
 			///<returns>Точка с кординатамии объекта.</returns>
 			///<remarks>Если это свойства переопределено - будут учитываться только переопределенные кординаты. В противном случае кординаты считаются из полей point.x и point.y</remarks>
-			public virtual Point point {get{return b;} set{b=value;} }
-			private Point b;
+			public virtual Point point {get{return p;} set{p=value;} }
+			private Point p;
             #region C-tors
 			
 			///<summary>Создает кординаты из точки.</summary>
@@ -76,7 +76,7 @@ namespace Telrovio.PokeTactics
 			public string str_to_show;
 			
 			/// <summary>
-			/// mapobj keeps its own point, so the base field b goes unused here.
+			/// mapobj keeps its own point, so the base field p goes unused here.
 			/// </summary>
 			public override Point point{get{return p;} set{p=value;} }
 			///<summary>Тип объекта. После инициализации должен быть задан.</summary>
@@ -184,17 +184,17 @@ namespace Telrovio.PokeTactics
 			XmlDocument mapload = new XmlDocument();
 			mapload.Load(desc.FileName);
 			
-			int q,w;
+			int row,col;
 			// ChildNodes[1] is expected to be the root element placed after the XML declaration.
 			foreach(XmlNode p in mapload.ChildNodes[1].ChildNodes)
 			{
 				switch(p.Name.ToLower())
 				{
 					case "tiles":
-						q=0;
+						row=0;
 						foreach(XmlNode o in p.ChildNodes)
 						{
-							w=0;
+							col=0;
 							foreach(XmlNode i in o.ChildNodes)
 							{
 								// The optional attribute c repeats one tile c times along a row.
@@ -203,22 +203,22 @@ namespace Telrovio.PokeTactics
 								TileType tl = (TileType)int.Parse(i.Attributes["t"].Value);
 								Background bkg = DB.Tiles[i.InnerText];
 								Background bkgo = i.Attributes["o"] == null ? null : DB.Tiles[i.Attributes["o"].Value];
-								for(int ir=0;ir<count && w<SizeX;ir++)
+								for(int ir=0;ir<count && col<SizeX;ir++)
 								{
-									map[w][q] = new LocationTile(bkg, bkgo ,tl);
-									w++;
+									map[col][row] = new LocationTile(bkg, bkgo ,tl);
+									col++;
 								}
 							}
-							while(w<SizeX)
-								map[w++][q]=new LocationTile(DB.Tiles["holder"],TileType.Blocked);
-							q++;
-							if(q>=SizeY)
+							while(col<SizeX)
+								map[col++][row]=new LocationTile(DB.Tiles["holder"],TileType.Blocked);
+							row++;
+							if(row>=SizeY)
 								break;
 						}
 						// Rows that the file leaves out are filled with holder tiles too.
-						for(;q<SizeY;q++)
-							for(w=0;w<SizeX;w++)
-								map[w][q]=new LocationTile(DB.Tiles["holder"],TileType.Blocked);
+						for(;row<SizeY;row++)
+							for(col=0;col<SizeX;col++)
+								map[col][row]=new LocationTile(DB.Tiles["holder"],TileType.Blocked);
 						break;
 					case "objects":
 						foreach(XmlNode o in p.ChildNodes)
