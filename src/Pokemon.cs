@@ -42,7 +42,7 @@ namespace Telrovio.PokeTactics
             for(Stats s = Stats.HP; s<=Stats.Spd; ++s)
             {
                 EV.Add(s,0);
-                // If Utils.Rnd has an exclusive upper bound, IV values fall in 0..31.
+                // Utils.Rnd leaves out its upper bound, so IV values fall in 0..31.
                 IV.Add(s,Utils.Rnd(0,32));
             }
             this.level = level;
