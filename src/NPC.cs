@@ -182,7 +182,7 @@ namespace Telrovio.PokeTactics
 			route_wait = steps;
 		}
 
-		public virtual void Update(Microsoft.Xna.Framework.GameTime gt)
+		public virtual void Update(XNA::GameTime gt)
 		{
 			switch(state)
 			{
